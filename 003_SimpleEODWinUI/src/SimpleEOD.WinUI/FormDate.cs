@@ -42,7 +42,7 @@ namespace SimpleEOD.WinUI
         public string File_Name
         {
             // ファイル名
-            get { return this._date.ToString("yyMMdd") + ".csv"; }
+            get { return this._date.ToString("yyyyMMdd") + ".csv"; }
         }
 
         public DateTime Date

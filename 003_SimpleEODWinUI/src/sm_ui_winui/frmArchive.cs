@@ -93,10 +93,10 @@ namespace SimpleEOD.WinUI
         {
             this._datagridview_folders.Rows.Clear();
 
-            if (Directory.Exists(_Uploader.Settings_Path + "archive\\" + this._selectedyear))
+            if (Directory.Exists(_Uploader.Settings_Path + "Archive\\" + this._selectedyear))
             {
-                var _folder = new DirectoryInfo(_Uploader.Settings_Path + "archive\\" + this._selectedyear);
-                foreach (var archFile in _folder.GetFiles("*.zip"))
+                var _folder = new DirectoryInfo(_Uploader.Settings_Path + "Archive\\" + this._selectedyear);
+                foreach (var archFile in _folder.GetFiles("*.csv"))
                 {
                     this._datagridview_folders.Rows.Add(new object[] { archFile.Name });
                 }
@@ -208,7 +208,7 @@ namespace SimpleEOD.WinUI
                     if (this._datagridview_folders.CurrentCell != null)
                     {
                         var _selected = this._datagridview_folders[0, this._datagridview_folders.CurrentCell.RowIndex].Value.ToString();
-                        DateTime _timemachine = DateTime.Parse(_selected.Replace(".zip", "").Replace(_Uploader.Settings_Path + "archive\\", ""));
+                        DateTime _timemachine = DateTime.ParseExact(_selected.Replace(".csv", "").Replace(_Uploader.Settings_Path + "Archive\\", ""), "yyyyMMdd", null);
                         if (_timemachine > DateTime.Now.AddDays(-14))
                         {
                             if (MessageBox.Show(Resources.text_archive_resurrect_confirm, Language.Current.setting_resurrect, MessageBoxButtons.YesNo) == DialogResult.Yes)
@@ -390,6 +390,7 @@ namespace SimpleEOD.WinUI
         private ToolStripMenuItem _menu_year;
         private ToolStripProgressBar _progress_bar;
         private ToolStripMenuItem _menu_tools_resurrect;
+        private ToolStripMenuItem _menu_tools_upload;
         private DataGridView _dgw_changes;
         private DataGridView _datagridview_folders;
         private SplitContainer _splitcontainer;
@@ -411,6 +412,7 @@ namespace SimpleEOD.WinUI
             this._menu_file_close = new System.Windows.Forms.ToolStripMenuItem();
             this._menu_tools = new System.Windows.Forms.ToolStripMenuItem();
             this._menu_tools_resurrect = new System.Windows.Forms.ToolStripMenuItem();
+            this._menu_tools_upload = new System.Windows.Forms.ToolStripMenuItem();
             this._menu_year = new System.Windows.Forms.ToolStripMenuItem();
             this._dgw_changes = new System.Windows.Forms.DataGridView();
             this._datagridview_folders = new System.Windows.Forms.DataGridView();
@@ -477,7 +479,8 @@ namespace SimpleEOD.WinUI
             // _menu_tools
             //
             this._menu_tools.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this._menu_tools_resurrect});
+            this._menu_tools_resurrect,
+            this._menu_tools_upload});
             this._menu_tools.Name = "_menu_tools";
             this._menu_tools.Size = new System.Drawing.Size(39, 20);
             this._menu_tools.Text = "&Tools";
@@ -488,6 +491,13 @@ namespace SimpleEOD.WinUI
             this._menu_tools_resurrect.Size = new System.Drawing.Size(162, 22);
             this._menu_tools_resurrect.Text = "&Resurrect";
             this._menu_tools_resurrect.Click += new System.EventHandler(this._Resurrect_Click);
+            //
+            // _menu_tools_upload
+            //
+            this._menu_tools_upload.Name = "_menu_tools_upload";
+            this._menu_tools_upload.Size = new System.Drawing.Size(162, 22);
+            this._menu_tools_upload.Text = "&Upload";
+            this._menu_tools_upload.Click += new System.EventHandler(this._Upload_Click);
             //
             // _menu_year
             //

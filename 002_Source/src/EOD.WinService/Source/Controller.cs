@@ -27,6 +27,7 @@ namespace SimpleEOD.WinService
         }
         public void Stop()
         {
+            uploadtimer.Dispose();
         }
         public void CheckStatus(object stateInfo)
         {

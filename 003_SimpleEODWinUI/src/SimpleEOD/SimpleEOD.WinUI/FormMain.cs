@@ -34,8 +34,8 @@ namespace SimpleEOD.WinUI
 
             this.InitializeComponent();
 
-            QuareTia.Logger = LogManager.GetCurrentClassLogger();
-            QuareTia.Logger.Info("EOD Uploader BEGIN");
+            TWLogger.Logger = LogManager.GetCurrentClassLogger();
+            TWLogger.Logger.Info("EOD Uploader BEGIN");
 
             this.colorGray = Color.FromArgb(230, 230, 230);
             this.colorGreen = Color.FromArgb(216, 233, 215);
@@ -437,10 +437,10 @@ namespace SimpleEOD.WinUI
                     case TableType.Sales:
                         this.tableColors.Add(column.Key, this.colorGreen);
                         break;
-                    case TableType.Labor:
+                    case TableType.Prod:
                         this.tableColors.Add(column.Key, this.colorBlue);
                         break;
-                    case TableType.Inventory:
+                    case TableType.EOD:
                         this.tableColors.Add(column.Key, this.colorPurple);
                         break;
                 }
@@ -809,7 +809,7 @@ namespace SimpleEOD.WinUI
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
-                QuareTia.Logger.Error(ex.ToString());
+                TWLogger.Logger.Error(ex.ToString());
             }
 
             this.FocusDetails();

@@ -473,7 +473,7 @@ namespace SimpleEOD.Logic
 
                     foreach (KeyValuePair<string, Column> kv in Master_Columns)
                     {
-                        if (kv.Value.Data_Type == DataType.String)
+                        if (kv.Value.Data_Type == DataType.Text)
                         {
                             sb.Append(s + "$");
                         }
@@ -667,7 +667,7 @@ namespace SimpleEOD.Logic
 
             if (!Any_Result)
             {
-                Queue[_file_name].Status = "None";
+                Queue[_file_name].Status = "Loaded";
             }
             else
             {
@@ -763,7 +763,7 @@ namespace SimpleEOD.Logic
 
             if (!Any_Result)
             {
-                Queue[_file_name].Status = "None";
+                Queue[_file_name].Status = "Loaded";
             }
             else
             {
@@ -783,7 +783,7 @@ namespace SimpleEOD.Logic
             return i >= 1000000;
         }
 
-        private string Build_Upload_Data(string _file_name)
+        private string Build_Upload_Data(string _file_name, bool _is_archive)
         {
             StringBuilder sb = new StringBuilder();
 
@@ -807,7 +807,7 @@ namespace SimpleEOD.Logic
                 StringBuilder sbOther = new StringBuilder();
                 string other_first = "";
 
-                foreach (DataRow dr in Queue[_file_name].Table.Rows)
+                foreach (DataRow dr in (_is_archive ? archive : Queue[_file_name].Table).Rows)
                 {
                     //drCSV[0] - value
                     //drCSV[1] - field
@@ -823,7 +823,7 @@ namespace SimpleEOD.Logic
                             switch (master_columns[sFieldName].Table_Type)
                             {
                                 case TableType.Sales:
-                                    if (master_columns[sFieldName].Data_Type == DataType.String)
+                                    if (master_columns[sFieldName].Data_Type == DataType.Text)
                                     {
                                         decimalSalesTotal = decimalSalesTotal + decimal.Parse(sValue);
                                     }
@@ -836,7 +836,7 @@ namespace SimpleEOD.Logic
                                     sales_first = ",";
                                     break;
                                 case TableType.Prod:
-                                    if (master_columns[sFieldName].Data_Type == DataType.String)
+                                    if (master_columns[sFieldName].Data_Type == DataType.Text)
                                     {
                                         if (sFieldName != "Number of Rain Checks")
                                         {
@@ -992,7 +992,7 @@ namespace SimpleEOD.Logic
             {
                 try
                 {
-                    string s = Build_Upload_Data(_file_name);
+                    string s = Build_Upload_Data(_file_name, _is_archive);
                     if (!Any_Result)
                     {
                         WebRequest webRequest = WebRequest.Create(server_url + "/bkpssdsend73903jkb.php");
@@ -1015,6 +1015,7 @@ namespace SimpleEOD.Logic
                             {
                                 Archive_File(_file_name, false);
                             }
+                            sr = "Uploaded";
                         }
                         else
                         {
