@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using SimpleEOD.Logic;
 using SimpleEOD.WinUI;
@@ -31,9 +32,9 @@ namespace SimpleEOD.Tests
         }
 
         // The main window as it opens with saved settings; the splash closes itself.
-        private FormMain OpenMain(string settingsPassword = "")
+        private FormMain OpenMain(string settingsPassword = "", bool allowEditing = true)
         {
-            folder.Logic().Save_Settings(server.Url, StubServer.StoreId, StubServer.Password, "", true, false, DateTime.Today, true, settingsPassword);
+            folder.Logic().Save_Settings(server.Url, StubServer.StoreId, StubServer.Password, "", true, false, DateTime.Today, allowEditing, settingsPassword);
             FormMain main = NewMain();
             main.Show();
             Ui.Pump(300);
@@ -225,6 +226,158 @@ namespace SimpleEOD.Tests
                 Assert.Contains("\"dbRainSale\": \"1234.50\"", Assert.Single(server.Uploads()));
                 Assert.Equal(name, archive.Resurected_File);
                 Assert.True(logic.Is_In_Queue(name));
+            });
+        }
+
+        private static void Edit(DataGridView grid, int row, string text)
+        {
+            grid.CurrentCell = grid[0, row];
+            grid.BeginEdit(true);
+            grid.EditingControl.Text = text;
+            grid.EndEdit();
+        }
+
+        [Fact]
+        public void Edited_and_pasted_values_are_cleaned_and_saved()
+        {
+            string name = folder.WriteQueued(0, csv);
+            Ui.Run(() =>
+            {
+                FormMain main = OpenMain();
+                DataGridView details = Field<DataGridView>(main, "detailsGrid");
+                DataGridView queue = Field<DataGridView>(main, "queueGrid");
+
+                Edit(details, 1, " 2,500.5");
+                Assert.Equal("2500.50", details[0, 1].Value);
+                Assert.Equal("Not Loaded", queue[1, 0].Value);
+
+                Clipboard.SetText("$7");
+                details.CurrentCell = details[0, 2];
+                Field<ToolStripMenuItem>(main, "pasteMenuItem").PerformClick();
+                Assert.Equal("7", details[0, 2].Value);
+                Clipboard.Clear();
+                Field<ToolStripMenuItem>(main, "copyMenuItem").PerformClick();
+                Assert.Equal("7", Clipboard.GetText());
+
+                Field<ToolStripMenuItem>(main, "saveFileMenuItem").PerformClick();
+                Assert.Equal(TestFolder.Csv(TestFolder.Header, "12,2500.50,7"), File.ReadAllText(folder.Queue + "/" + name));
+                Assert.Equal("Loaded", queue[1, 0].Value);
+
+                Edit(details, 1, "1000000");
+                Assert.Equal("Sale Rain invalid value", Private.Get<UploaderLogic>(main, "logic").Queue[name].Status.Trim());
+
+                Ui.Answer(DialogResult.No);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void Import_copies_the_chosen_file_into_the_queue()
+        {
+            string name = TestFolder.Name(2);
+            string source = folder.Path + name;
+            File.WriteAllText(source, csv);
+            Ui.Run(() =>
+            {
+                FormMain main = OpenMain();
+                Ui.ChooseFile(source);
+                List<string> texts = Ui.Answer(DialogResult.No);
+
+                Field<ToolStripMenuItem>(main, "importMenuItem").PerformClick();
+
+                Assert.Equal(new[] { "Do you want to move the file instead of copying it?" }, texts);
+                Assert.True(File.Exists(source));
+                DataGridView queue = Field<DataGridView>(main, "queueGrid");
+                Assert.Equal(name + "|Loaded", Rows(queue)[queue.CurrentCell.RowIndex]);
+
+                Ui.Answer(DialogResult.No);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void Save_CSV_Template_writes_the_field_names()
+        {
+            string path = folder.Path + "template.csv";
+            Ui.Run(() =>
+            {
+                FormMain main = OpenMain();
+                List<string> proposed = Ui.ChooseFile(path);
+
+                Field<ToolStripMenuItem>(main, "saveTemplateMenuItem").PerformClick();
+
+                Assert.Equal(new[] { "EOD Template v20170125.csv" }, proposed);
+                Assert.StartsWith("sep=,,Store Name,Sale Rain,", File.ReadAllText(path));
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void Archive_and_Delete_Selected_File_ask_first()
+        {
+            string older = folder.WriteQueued(1, csv);
+            string newer = folder.WriteQueued(0, csv);
+            Ui.Run(() =>
+            {
+                FormMain main = OpenMain();
+                DataGridView queue = Field<DataGridView>(main, "queueGrid");
+                List<string> texts = Ui.Answer(DialogResult.No, DialogResult.Yes, DialogResult.Yes);
+
+                Field<ToolStripMenuItem>(main, "archiveSelectedMenuItem").PerformClick();
+                Assert.Equal(2, queue.RowCount);
+                Field<ToolStripMenuItem>(main, "archiveSelectedMenuItem").PerformClick();
+                Assert.True(File.Exists(folder.ArchiveDir(DateTime.Now.AddDays(-1)) + "/" + older));
+                Assert.Equal(new[] { newer + "|Loaded" }, Rows(queue));
+
+                Message key = Message.Create(main.Handle, (int)0x100, (IntPtr)Keys.Delete, IntPtr.Zero);
+                main.GetType().GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { key, Keys.Delete });
+                Assert.Empty(Directory.GetFiles(folder.Queue));
+                Assert.Equal(0, queue.RowCount);
+
+                Assert.Equal(new[] { "Are you sure you want to archive the selected file?", "Are you sure you want to archive the selected file?",
+                                     "Are you sure you want to delete the selected file?" }, texts);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void Refresh_List_clears_the_list_and_Reset_reloads_it()
+        {
+            string name = folder.WriteQueued(0, csv);
+            Ui.Run(() =>
+            {
+                FormMain main = OpenMain("", false);
+                DataGridView queue = Field<DataGridView>(main, "queueGrid");
+                Assert.True(Field<DataGridView>(main, "detailsGrid").ReadOnly);
+
+                Field<ToolStripMenuItem>(main, "refreshListMenuItem").PerformClick();
+                Assert.Equal(0, queue.RowCount);
+
+                Field<ToolStripMenuItem>(main, "resetFtpMenuItem").PerformClick();
+                Assert.Equal(new[] { name + "|Loaded" }, Rows(queue));
+
+                Ui.Answer(DialogResult.No);
+                main.Close();
+            });
+        }
+
+        [Fact]
+        public void Exit_offers_to_upload_first_and_deletes_old_files()
+        {
+            string name = folder.WriteQueued(0, csv);
+            folder.WriteQueued(15, csv);
+            Ui.Run(() =>
+            {
+                FormMain main = OpenMain();
+                List<string> texts = Ui.Answer(DialogResult.Cancel, DialogResult.No);
+
+                main.Close();
+                Assert.False(main.IsDisposed);
+                main.Close();
+                Assert.True(main.IsDisposed);
+
+                Assert.Equal("Some files have not been uploaded. Upload them before closing?", texts[0]);
+                Assert.Equal(new[] { folder.Queue + "/" + name }, Directory.GetFiles(folder.Queue));
             });
         }
     }

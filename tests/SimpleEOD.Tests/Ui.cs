@@ -76,6 +76,21 @@ namespace SimpleEOD.Tests
             return texts;
         }
 
+        // Answers the next open or save file dialog with that file; the name it proposed is returned.
+        public static List<string> ChooseFile(string path)
+        {
+            var proposed = new List<string>();
+            When("DialogForm", form =>
+            {
+                object dialog = Private.Get<object>(form, "owner");
+                ComboBox name = Private.Get<ComboBox>(dialog, "fileNameComboBox");
+                proposed.Add(name.Text);
+                name.Text = path;
+                Private.Get<Button>(dialog, "openSaveButton").PerformClick();
+            });
+            return proposed;
+        }
+
         public static void Click(Form form, string button)
         {
             ((Button)form.Controls[button]).PerformClick();

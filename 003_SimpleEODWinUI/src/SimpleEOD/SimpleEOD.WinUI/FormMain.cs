@@ -349,6 +349,7 @@ namespace SimpleEOD.WinUI
 
         private void DetailsGrid_CellEndEdit(object e, DataGridViewCellEventArgs o)
         {
+            queueGrid[1, this.currentRow].Value = "Not Loaded"; //Mono raises no CurrentCellDirtyStateChanged while typing, so mark the file here too
             //immediately attempt to autocomplete
             string value = this.logic.Validate_Entry(detailsGrid[1, detailsGrid.CurrentCell.RowIndex].Value.ToString(), detailsGrid[0, detailsGrid.CurrentCell.RowIndex].Value.ToString());
 
