@@ -178,22 +178,28 @@ namespace SimpleEOD.Tests
         }
 
         [Fact]
-        public void Upload_All_sends_each_file_and_empties_the_list()
+        public void Upload_Selected_and_Upload_All_send_the_files_and_empty_the_list()
         {
-            string first = folder.WriteQueued(1, csv);
-            string second = folder.WriteQueued(0, csv);
+            string first = folder.WriteQueued(2, csv);
+            string second = folder.WriteQueued(1, csv);
+            string third = folder.WriteQueued(0, csv);
             Ui.Run(() =>
             {
                 FormMain main = OpenMain();
-                List<string> texts = Ui.Answer(DialogResult.Yes);
+                DataGridView queue = Field<DataGridView>(main, "queueGrid");
 
+                Field<ToolStripMenuItem>(main, "uploadSelectedMenuItem").PerformClick();
+                Assert.Equal(new[] { second + "|Loaded", third + "|Loaded" }, Rows(queue));
+                Assert.Single(server.Uploads());
+
+                List<string> texts = Ui.Answer(DialogResult.Yes);
                 Field<ToolStripMenuItem>(main, "uploadAllMenuItem").PerformClick();
 
                 Assert.Equal(new[] { "Are you sure?" }, texts);
-                Assert.Equal(0, Field<DataGridView>(main, "queueGrid").RowCount);
-                Assert.Equal(2, server.Uploads().Length);
-                Assert.True(File.Exists(folder.ArchiveDir(DateTime.Now.AddDays(-1)) + "/" + first));
-                Assert.True(File.Exists(folder.ArchiveDir(DateTime.Now) + "/" + second));
+                Assert.Equal(0, queue.RowCount);
+                Assert.Equal(3, server.Uploads().Length);
+                Assert.True(File.Exists(folder.ArchiveDir(DateTime.Now.AddDays(-2)) + "/" + first));
+                Assert.True(File.Exists(folder.ArchiveDir(DateTime.Now) + "/" + third));
                 main.Close();
                 Assert.True(main.IsDisposed);
             });
@@ -204,8 +210,11 @@ namespace SimpleEOD.Tests
         {
             UploaderLogic logic = folder.Logic();
             logic.Save_Settings(server.Url, StubServer.StoreId, StubServer.Password, "", true, false, DateTime.Today, true, "");
-            string name = folder.WriteQueued(1, csv);
+            string name = folder.WriteQueued(0, csv);
             logic.Archive_File(name, true);
+            string lastYear = DateTime.Now.AddYears(-1).ToString("yyyy") + "0101.csv";
+            Directory.CreateDirectory(folder.ArchiveDir(DateTime.Now.AddYears(-1)));
+            File.WriteAllText(folder.ArchiveDir(DateTime.Now.AddYears(-1)) + "/" + lastYear, csv);
             var colors = logic.Master_Columns.Keys.ToDictionary(k => k, k => Color.White);
 
             Ui.Run(() =>
@@ -214,7 +223,13 @@ namespace SimpleEOD.Tests
                 List<string> texts = Ui.Answer(DialogResult.Yes, DialogResult.OK, DialogResult.Yes);
                 Ui.When("FormArchive", f =>
                 {
-                    Assert.Equal(new[] { name }, Rows(Field<DataGridView>(f, "_datagridview_folders")));
+                    DataGridView files = Field<DataGridView>(f, "_datagridview_folders");
+                    ToolStripMenuItem years = Field<ToolStripMenuItem>(f, "_menu_year");
+                    Assert.Equal(5, years.DropDownItems.Count);
+                    years.DropDownItems[1].PerformClick();
+                    Assert.Equal(new[] { lastYear }, Rows(files));
+                    years.DropDownItems[0].PerformClick();
+                    Assert.Equal(new[] { name }, Rows(files));
                     Assert.Equal("1234.50", Field<DataGridView>(f, "_dgw_changes")[0, 1].Value);
                     Field<ToolStripMenuItem>(f, "_menu_tools_upload").PerformClick();
                     Field<ToolStripButton>(f, "toolButton_Resurrect").PerformClick();
