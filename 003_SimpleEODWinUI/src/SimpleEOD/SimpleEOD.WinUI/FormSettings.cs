@@ -125,14 +125,13 @@ namespace SimpleEOD.WinUI
             base.Dispose(disposing);
         }
 
-        private Label AddLabel(string _text, int _top)
+        private void AddLabel(string _text, int _top)
         {
             Label label = new Label();
             label.AutoSize = true;
             label.Location = new Point(12, _top + 3);
             label.Text = _text;
             this.Controls.Add(label);
-            return label;
         }
 
         private void InitializeComponent()
