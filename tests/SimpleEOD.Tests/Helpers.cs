@@ -70,7 +70,7 @@ namespace SimpleEOD.Tests
         private readonly string folder;
         public readonly string Url;
         public const string StoreId = "1001";
-        public const string Password = "secret1001";
+        public const string Password = "secret&1001+"; // with form characters, as a store's password may have
 
         public StubServer()
         {

@@ -72,6 +72,7 @@ namespace SimpleEOD.Tests
             Assert.Equal("1234.50", logic.Validate_Entry("Sale Rain", " $1,234.5 "));
             Assert.Equal("7", logic.Validate_Entry("Number of New Customers", "7.00"));
             Assert.Equal("0.00", logic.Validate_Entry("Sale Rain", ""));
+            Assert.Equal("12.50", logic.Validate_Entry("Firebird Authorization Amount", "12.50"));
             Assert.False(logic.Any_Result);
 
             logic.Validate_Entry("Sale Rain", "1,000,000");

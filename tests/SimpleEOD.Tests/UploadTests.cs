@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Net;
 using System.Threading;
 using SimpleEOD.Logic;
 using SimpleEOD.WinService;
@@ -31,6 +32,7 @@ namespace SimpleEOD.Tests
         public void Upload_File_sends_the_values_and_archives_the_file()
         {
             string name = folder.WriteQueued(0, TestFolder.Csv(TestFolder.Header, TestFolder.Values));
+            Directory.Delete(folder.ArchiveDir(DateTime.Now)); // a year not archived yet, as on New Year's Day
             logic.Load_Queue();
 
             logic.Upload_File(name, false);
@@ -81,7 +83,7 @@ namespace SimpleEOD.Tests
         [Fact]
         public void Test_Credentials_reports_the_servers_answer()
         {
-            logic.Test_Credentials("storeid=" + StubServer.StoreId + "&storepwd=" + StubServer.Password);
+            logic.Test_Credentials("storeid=" + StubServer.StoreId + "&storepwd=" + WebUtility.UrlEncode(StubServer.Password));
             Assert.Equal("success", logic.ResultString);
 
             logic.Test_Credentials("storeid=" + StubServer.StoreId + "&storepwd=wrong");

@@ -3,6 +3,7 @@ namespace SimpleEOD.WinUI
     using System;
     using System.ComponentModel;
     using System.Drawing;
+    using System.Net;
     using System.Windows.Forms;
     using SimpleEOD.Logic;
 
@@ -103,7 +104,7 @@ namespace SimpleEOD.WinUI
             this._logic.Server_URL = this.Server_URL;
             try
             {
-                this._logic.Test_Credentials("storeid=" + this.Store_ID + "&storepwd=" + this.Store_Password);
+                this._logic.Test_Credentials("storeid=" + WebUtility.UrlEncode(this.Store_ID) + "&storepwd=" + WebUtility.UrlEncode(this.Store_Password));
                 this._labelTest.Text = this._logic.ResultString;
             }
             catch (Exception ex)

@@ -225,7 +225,7 @@ namespace SimpleEOD.Logic
             master_columns.Add("Number of New Firebird WR", new Column("NewWR", TableType.EOD, DataType.Int));
             master_columns.Add("New Firebird Amount", new Column("NewWRAmt", TableType.EOD, DataType.Decimal));
             master_columns.Add("Number of Firebird Authorizations", new Column("WRA", TableType.EOD, DataType.Int));
-            master_columns.Add("Firebird Authorization Amount", new Column("WRAAmt", TableType.EOD, DataType.Int));
+            master_columns.Add("Firebird Authorization Amount", new Column("WRAAmt", TableType.EOD, DataType.Decimal));
             master_columns.Add("Number of Rain Check Redeemed", new Column("RainChkRedeemCount", TableType.EOD, DataType.Decimal));
             master_columns.Add("Rain Checks Released", new Column("dbRainChkRedeemed", TableType.EOD, DataType.Decimal));
         }
@@ -865,10 +865,10 @@ namespace SimpleEOD.Logic
                 }
 
                 sb.Append("version=" + version);
-                sb.Append("&storeid=" + Store_ID);
-                sb.Append("&storepwd=" + Store_Password);
+                sb.Append("&storeid=" + WebUtility.UrlEncode(Store_ID));
+                sb.Append("&storepwd=" + WebUtility.UrlEncode(Store_Password));
                 sb.Append("&transid=" + _file_name.Replace(".csv", "").Replace("_",""));
-                sb.Append("&useremail=" + user_email);
+                sb.Append("&useremail=" + WebUtility.UrlEncode(user_email));
 
                 if (sbSalesColumns.Length != 0)
                 {
@@ -1061,6 +1061,10 @@ namespace SimpleEOD.Logic
             try
             {
                 string s = _file_name.Substring(0, 4);
+                if (!Directory.Exists(Settings_Path + "Archive\\" + s))
+                {
+                    Create_Directory(Settings_Path + "Archive\\" + s);
+                }
                 if (File.Exists(Create_Archive_Path(_file_name)))
                 {
                     File.Delete(Create_Archive_Path(_file_name));
@@ -1274,7 +1278,7 @@ namespace SimpleEOD.Logic
             }
 
             System.Security.AccessControl.FileSystemAccessRule accessRule = new System.Security.AccessControl.FileSystemAccessRule(
-                new System.Security.Principal.NTAccount("Everyone"),
+                System.Security.Principal.WindowsIdentity.GetCurrent().User,
                 System.Security.AccessControl.FileSystemRights.FullControl,
                 System.Security.AccessControl.InheritanceFlags.ContainerInherit | System.Security.AccessControl.InheritanceFlags.ObjectInherit,
                 System.Security.AccessControl.PropagationFlags.None,
