@@ -244,6 +244,12 @@ namespace SimpleEOD.Tests
             });
         }
 
+        private static void Press(Form form, Keys keys)
+        {
+            Message key = Message.Create(form.Handle, (int)0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero);
+            form.GetType().GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { key, keys });
+        }
+
         private static void Edit(DataGridView grid, int row, string text)
         {
             grid.CurrentCell = grid[0, row];
@@ -262,10 +268,6 @@ namespace SimpleEOD.Tests
                 DataGridView details = Field<DataGridView>(main, "detailsGrid");
                 DataGridView queue = Field<DataGridView>(main, "queueGrid");
 
-                Edit(details, 1, " 2,500.5");
-                Assert.Equal("2500.50", details[0, 1].Value);
-                Assert.Equal("Not Loaded", queue[1, 0].Value);
-
                 Clipboard.SetText("$7");
                 details.CurrentCell = details[0, 2];
                 Field<ToolStripMenuItem>(main, "pasteMenuItem").PerformClick();
@@ -273,6 +275,16 @@ namespace SimpleEOD.Tests
                 Clipboard.Clear();
                 Field<ToolStripMenuItem>(main, "copyMenuItem").PerformClick();
                 Assert.Equal("7", Clipboard.GetText());
+
+                bool settings = false;
+                Ui.When("FormSettings", f => { settings = true; Ui.Click(f, "_buttonCancel"); });
+                Press(main, Keys.Control | Keys.S);
+                Assert.False(settings);
+                Assert.Equal(TestFolder.Csv(TestFolder.Header, "12,1234.50,7"), File.ReadAllText(folder.Queue + "/" + name));
+
+                Edit(details, 1, " 2,500.5");
+                Assert.Equal("2500.50", details[0, 1].Value);
+                Assert.Equal("Not Loaded", queue[1, 0].Value);
 
                 Field<ToolStripMenuItem>(main, "saveFileMenuItem").PerformClick();
                 Assert.Equal(TestFolder.Csv(TestFolder.Header, "12,2500.50,7"), File.ReadAllText(folder.Queue + "/" + name));
@@ -344,8 +356,7 @@ namespace SimpleEOD.Tests
                 Assert.True(File.Exists(folder.ArchiveDir(DateTime.Now.AddDays(-1)) + "/" + older));
                 Assert.Equal(new[] { newer + "|Loaded" }, Rows(queue));
 
-                Message key = Message.Create(main.Handle, (int)0x100, (IntPtr)Keys.Delete, IntPtr.Zero);
-                main.GetType().GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(main, new object[] { key, Keys.Delete });
+                Press(main, Keys.Delete);
                 Assert.Empty(Directory.GetFiles(folder.Queue));
                 Assert.Equal(0, queue.RowCount);
 
@@ -356,20 +367,24 @@ namespace SimpleEOD.Tests
         }
 
         [Fact]
-        public void Refresh_List_clears_the_list_and_Reset_reloads_it()
+        public void Refresh_List_reads_the_files_again_and_Reset_reloads_the_queue()
         {
             string name = folder.WriteQueued(0, csv);
             Ui.Run(() =>
             {
                 FormMain main = OpenMain("", false);
                 DataGridView queue = Field<DataGridView>(main, "queueGrid");
-                Assert.True(Field<DataGridView>(main, "detailsGrid").ReadOnly);
+                DataGridView details = Field<DataGridView>(main, "detailsGrid");
+                Assert.True(details.ReadOnly);
 
+                folder.WriteQueued(0, TestFolder.Csv(TestFolder.Header, "12,99,3"));
                 Field<ToolStripMenuItem>(main, "refreshListMenuItem").PerformClick();
-                Assert.Equal(0, queue.RowCount);
-
-                Field<ToolStripMenuItem>(main, "resetFtpMenuItem").PerformClick();
                 Assert.Equal(new[] { name + "|Loaded" }, Rows(queue));
+                Assert.Equal("99.00", details[0, 1].Value);
+
+                string older = folder.WriteQueued(1, csv);
+                Field<ToolStripMenuItem>(main, "resetFtpMenuItem").PerformClick();
+                Assert.Equal(new[] { older + "|Loaded", name + "|Loaded" }, Rows(queue));
 
                 Ui.Answer(DialogResult.No);
                 main.Close();

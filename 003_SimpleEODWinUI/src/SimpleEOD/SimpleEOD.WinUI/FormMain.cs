@@ -206,6 +206,7 @@ namespace SimpleEOD.WinUI
         private void RefreshList_Click(object e, EventArgs o)
         {
             this.ClearQueue();
+            this.ReloadQueue(e, o);
         }
 
         /*-------CLEAR THE QUEUE DATAGRIDVIEW-------*/
@@ -682,6 +683,7 @@ namespace SimpleEOD.WinUI
             {
                 if (Clipboard.ContainsText()) 
                 {
+                    queueGrid[1, this.currentRow].Value = "Not Loaded"; //update not loaded mark on the current file, that needs to be resaved
                     detailsGrid[0, detailsGrid.CurrentCell.RowIndex].Value = Clipboard.GetText();
 
                     //immediately attempt to autocomplete
