@@ -17,8 +17,8 @@ namespace SimpleEOD.Logic
             }
         }
 
-        //encrypt: base64 of a random IV followed by the AES cipher text
-        public string zp7O5D5V9(string _plain_text)
+        //base64 of a random IV followed by the AES cipher text
+        public string Encrypt(string _plain_text)
         {
             using (Aes aes = Aes.Create())
             {
@@ -38,8 +38,8 @@ namespace SimpleEOD.Logic
             }
         }
 
-        //decrypt what zp7O5D5V9 made
-        public string Jo7dWEc38(string _cipher_text)
+        //reads what Encrypt made
+        public string Decrypt(string _cipher_text)
         {
             byte[] bytes = Convert.FromBase64String(_cipher_text.Trim());
 

@@ -312,7 +312,7 @@ namespace SimpleEOD.Logic
                         {
                             XmlDocument xmlDoc = new XmlDocument();
                             xmlDoc.XmlResolver = null;
-                            xmlDoc.LoadXml(cipher.Jo7dWEc38(str.ReadToEnd()));
+                            xmlDoc.LoadXml(cipher.Decrypt(str.ReadToEnd()));
 
                             Server_URL = xmlDoc.SelectSingleNode("Settings/ServerURL").InnerText;
                             Store_ID = xmlDoc.SelectSingleNode("Settings/StoreID").InnerText;
@@ -433,7 +433,7 @@ namespace SimpleEOD.Logic
                         tWrt.WriteEndElement();
                         tWrt.WriteEndDocument();
 
-                        File.WriteAllText(Settings_Path + "Settings.xml", cipher.zp7O5D5V9(stringWriter.ToString()));
+                        File.WriteAllText(Settings_Path + "Settings.xml", cipher.Encrypt(stringWriter.ToString()));
 
                         b = true;
                     }
