@@ -87,7 +87,7 @@ namespace SimpleEOD.Logic
             }
 
             Settings_Directories_Check_Create();
-            Get_Store_Name();
+            Get_User_Email();
             Load_Master_Columns();
         }
 
@@ -247,13 +247,9 @@ namespace SimpleEOD.Logic
             {
                 for (int i = 0; i < 15; i++)
                 {
-                    string f;
-                    DateTime d = DateTime.Now;
-                    d = d.AddDays(-i);
-                    f = d.ToString("yyyyMMdd") + ".csv";
+                    string f = DateTime.Now.AddDays(-i).ToString("yyyyMMdd") + ".csv";
                     if (!Queue.ContainsKey(f))
                     {
-                        string s = f.Substring(0, 4);
                         if (File.Exists(Create_Queue_Path(f)))
                         {
                             DateTime dt = File.GetLastWriteTime(Create_Queue_Path(f));
@@ -1114,11 +1110,7 @@ namespace SimpleEOD.Logic
                 List<string> sl = new List<string>();
                 for(int i = 0; i < 15; i++)
                 { 
-                    string f;
-                    DateTime d = DateTime.Now;
-                    d = d.AddDays(-i);
-                    f = d.ToString("yyyyMMdd") + ".csv";
-                    sl.Add(f);
+                    sl.Add(DateTime.Now.AddDays(-i).ToString("yyyyMMdd") + ".csv");
                 }
 
                 foreach (string file in Directory.GetFiles(Files_Directory))
@@ -1145,7 +1137,6 @@ namespace SimpleEOD.Logic
 
             try
             {
-                string s = _file_name.Substring(0, 4);
                 if (!File.Exists(Create_Queue_Path(_file_name)))
                 {
                     File.Move(Create_Archive_Path(_file_name), Create_Queue_Path(_file_name));
@@ -1201,7 +1192,7 @@ namespace SimpleEOD.Logic
             }
         }
 
-        private void Get_Store_Name()
+        private void Get_User_Email()
         {
             try
             {
@@ -1304,9 +1295,7 @@ namespace SimpleEOD.Logic
             }
             while(_temp_time_long > 0L);
 
-            char[] cArray2 = { '\0' };
-
-            return new string(cArray).Trim(cArray2);
+            return new string(cArray).Trim('\0');
         }
 
         public bool Save_Test_File()
