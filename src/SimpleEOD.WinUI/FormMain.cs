@@ -63,7 +63,7 @@ namespace SimpleEOD.WinUI
         #region Load And Close
 
         /*-------ONLOAD FUNCTION-------*/
-        private void FormMain_Load(object e, EventArgs o)
+        private void FormMain_Load(object sender, EventArgs e)
         {
             this.Text += " " + version;
 
@@ -73,14 +73,14 @@ namespace SimpleEOD.WinUI
             while (this.logic.Load_Settings() == false && this.userCanceled == false)
             {
                 this.ShowErrors();
-                this.Settings_Click(e, o);
+                this.Settings_Click(sender, e);
             }
 
             //continue loading if user has not quit
             if (this.userCanceled == false)
             {
                 this.UpdateStatusBar();
-                this.ReloadQueue(e, o);
+                this.ReloadQueue(sender, e);
             }
 
             //show the splash form
@@ -88,7 +88,7 @@ namespace SimpleEOD.WinUI
         }
 
         //exit the program if user canceled
-        private void FormMain_Shown(object e, EventArgs o)
+        private void FormMain_Shown(object sender, EventArgs e)
         {
             if (this.userCanceled == false)
             {
@@ -101,7 +101,7 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------ONCLOSE FUNCTION-------*/
-        private void FormMain_FormClosing(object e, FormClosingEventArgs o)
+        private void FormMain_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (this.AnyNotUploaded() == true)
             {
@@ -111,14 +111,14 @@ namespace SimpleEOD.WinUI
                 /*-------CANCELED CLOSING-------*/
                 if (result == DialogResult.Cancel)
                 {
-                    o.Cancel = true;
+                    e.Cancel = true;
                     return;
                 }
                 /*-------SAVE BEFORE QUITING-------*/
                 else if (result == DialogResult.Yes)
                 {
-                    this.UploadAll_Click(e, o);
-                    o.Cancel = true;
+                    this.UploadAll_Click(sender, e);
+                    e.Cancel = true;
                     return;
                 }
                 this.logic.Delete_Old_Files();
@@ -129,22 +129,22 @@ namespace SimpleEOD.WinUI
 
         #region Splash Form
         /*-------SPLASH DIALOG-------*/
-        private void ShowSplash(string e, bool o)
+        private void ShowSplash(string version, bool autoClose)
         {
-            FormSplash splash = new FormSplash(e, o);
+            FormSplash splash = new FormSplash(version, autoClose);
             splash.ShowDialog();
         }
         #endregion
 
         #region Queue Tools
         /*-------RELOAD THE QUEUE-------*/
-        private void ReloadQueue(object e, EventArgs o)
+        private void ReloadQueue(object sender, EventArgs e)
         {
             this.LoadQueue("");
         }
 
         /*-------RELOAD THE QUEUE AND SELECT THE ROW THAT MATCHES THE FILENAME-------*/
-        private void LoadQueue(string e)
+        private void LoadQueue(string fileName)
         {
             queueGrid.Focus();
 
@@ -164,7 +164,7 @@ namespace SimpleEOD.WinUI
             this.ShowErrors();
 
             //only start populating if there is at least 1 record
-            if (this.logic.Queue.Count > 0){ this.PopulateQueue(e); }
+            if (this.logic.Queue.Count > 0){ this.PopulateQueue(fileName); }
             else { this.ClearQueue(); }
             
             //focus the datagrid
@@ -172,13 +172,13 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------LOAD QUEUE-------*/
-        private void QueueWorker_DoWork(object e, DoWorkEventArgs o)
+        private void QueueWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             this.logic.Load_Queue();
         }
 
         /*-------POPULATE THE QUEUE DATAGRIDVIEW-------*/
-        private void PopulateQueue(string e)
+        private void PopulateQueue(string fileName)
         {
             queueGrid.Rows.Clear();
 
@@ -188,7 +188,7 @@ namespace SimpleEOD.WinUI
             foreach (KeyValuePair<string, QueueContents> pair in this.logic.Queue)
             {
                 queueGrid.Rows.Add(new object[] { pair.Key, pair.Value.Status });
-                if (pair.Key == e) { selectedIndex = index; }
+                if (pair.Key == fileName) { selectedIndex = index; }
                 index++;
             }
 
@@ -203,10 +203,10 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------BUTTON: REFRESH LIST-------*/
-        private void RefreshList_Click(object e, EventArgs o)
+        private void RefreshList_Click(object sender, EventArgs e)
         {
             this.ClearQueue();
-            this.ReloadQueue(e, o);
+            this.ReloadQueue(sender, e);
         }
 
         /*-------CLEAR THE QUEUE DATAGRIDVIEW-------*/
@@ -226,7 +226,7 @@ namespace SimpleEOD.WinUI
 
         #region Queue Button Toolstrip
         /*-------BUTTON: UPLOAD ALL-------*/
-        private void UploadAll_Click(object e, EventArgs o)
+        private void UploadAll_Click(object sender, EventArgs e)
         {
             this.SaveCurrentFile(); //save the file first
 
@@ -259,7 +259,7 @@ namespace SimpleEOD.WinUI
                         Application.DoEvents();
                     }
                     
-                    if (this.logic.Any_Result == false) { this.ReloadQueue(e, o); }
+                    if (this.logic.Any_Result == false) { this.ReloadQueue(sender, e); }
                     else { this.ShowErrors(); } //check for errors from the first value
 
                     this.StopProgress();
@@ -271,15 +271,15 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------UPLOAD THE FILE IN THE BACKGROUND-------*/
-        private void UploadWorker_DoWork(object e, DoWorkEventArgs o)
+        private void UploadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            this.logic.Upload_File((string)o.Argument, false);
+            this.logic.Upload_File((string)e.Argument, false);
         }
         #endregion
 
         #region Queue Selected Row Toolstrip
         /*-------BUTTON: UPLOAD THE CURRENT FILE -------*/
-        private void UploadSelected_Click(object e, EventArgs o)
+        private void UploadSelected_Click(object sender, EventArgs e)
         {
             this.SaveCurrentFile(); //save the file first
 
@@ -295,7 +295,7 @@ namespace SimpleEOD.WinUI
                 queueGrid[1, this.currentRow].Value = this.logic.ResultString; //its updated, now show it!
 
                 Application.DoEvents();
-                this.ReloadQueue(e, o);
+                this.ReloadQueue(sender, e);
 
                 this.StopProgress();
             }
@@ -316,7 +316,7 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------REFRESH ON SELECT DATACELL-------*/
-        private void QueueGrid_Click(object e, EventArgs o)
+        private void QueueGrid_Click(object sender, EventArgs e)
         {
             if (queueGrid.CurrentCell != null)
             {
@@ -338,7 +338,7 @@ namespace SimpleEOD.WinUI
 
         #region Details Data Entry
         /*-------BEGIN EDIT OF DATACELL-------*/
-        private void DetailsGrid_CurrentCellDirtyStateChanged(object e, EventArgs o)
+        private void DetailsGrid_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
             //check to see if the current cell is dirty and update it in the queue
             if (detailsGrid.IsCurrentCellDirty == true)
@@ -348,7 +348,7 @@ namespace SimpleEOD.WinUI
             }
         }
 
-        private void DetailsGrid_CellEndEdit(object e, DataGridViewCellEventArgs o)
+        private void DetailsGrid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
         {
             queueGrid[1, this.currentRow].Value = "Not Loaded"; //Mono raises no CurrentCellDirtyStateChanged while typing, so mark the file here too
             //immediately attempt to autocomplete
@@ -380,7 +380,7 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------MAKE SURE ONLY THE VALUE COLUMN ALLOWS SELECTION-------*/
-        private void DetailsGrid_CellClick(object e, DataGridViewCellEventArgs o)
+        private void DetailsGrid_CellClick(object sender, DataGridViewCellEventArgs e)
         {
             if (detailsGrid.CurrentCell != null && detailsGrid.CurrentCell.ColumnIndex != 0)
             {
@@ -389,7 +389,7 @@ namespace SimpleEOD.WinUI
         }
 
         //make sure only cell zero is selected
-        private void DetailsGrid_SelectionChanged(object e, EventArgs o)
+        private void DetailsGrid_SelectionChanged(object sender, EventArgs e)
         {
             if (detailsGrid.CurrentCell != null && detailsGrid.CurrentCell.ColumnIndex != 0)
             {
@@ -452,7 +452,7 @@ namespace SimpleEOD.WinUI
 
         #region Settings
         /*-------BUTTON: SETTINGS-------*/
-        private void Settings_Click(object e, EventArgs o)
+        private void Settings_Click(object sender, EventArgs e)
         {
             this.SaveCurrentFile();
 
@@ -482,7 +482,7 @@ namespace SimpleEOD.WinUI
                     if (this.logic.Save_Settings(settingsForm.Server_URL, settingsForm.Store_ID, settingsForm.Store_Password, settingsForm.Files_Directory, settingsForm.Use_Default_Directory, settingsForm.Auto_Upload, settingsForm.Upload_Time, settingsForm.Allow_Editing, settingsForm.Settings_Password) == true) 
                     { 
                         this.UpdateStatusBar();
-                        this.ReloadQueue(e, o);
+                        this.ReloadQueue(sender, e);
                     }
                     else { this.ShowErrors(); }
                 }
@@ -541,7 +541,7 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------NEW FILE BUTTON-------*/
-        private void NewFile_Click(object e, EventArgs o)
+        private void NewFile_Click(object sender, EventArgs e)
         {
             if (this.logic.Allow_Editing == true)
             {
@@ -610,7 +610,7 @@ namespace SimpleEOD.WinUI
         #endregion
 
         //save button
-        private void SaveFile_Click(object e, EventArgs o)
+        private void SaveFile_Click(object sender, EventArgs e)
         {
             this.SaveCurrentFile();
         }
@@ -618,7 +618,7 @@ namespace SimpleEOD.WinUI
         #region Import
 
         /*-------IMPORT DIALOG-------*/
-        private void Import_Click(object e, EventArgs o)
+        private void Import_Click(object sender, EventArgs e)
         {
 
             OpenFileDialog ofd = new OpenFileDialog() //asks for the file to import
@@ -667,7 +667,7 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------ABOUT DIALOG-------*/
-        private void About_Click(object e, EventArgs o)
+        private void About_Click(object sender, EventArgs e)
         {
             this.ShowSplash(version, false);
             this.FocusDetails();
@@ -712,7 +712,7 @@ namespace SimpleEOD.WinUI
 
         #region Delete And Archive
         /*-------MENU: DELETE FILE-------*/
-        private void DeleteSelected_Click(object e, EventArgs o)
+        private void DeleteSelected_Click(object sender, EventArgs e)
         {
             this.DeleteSelectedFile();
         }
@@ -742,7 +742,7 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------MENU: ARCHIVE THE SELECTED FILE-------*/
-        private void ArchiveSelected_Click(object e, EventArgs o)
+        private void ArchiveSelected_Click(object sender, EventArgs e)
         {
             if (this.logic.Allow_Editing == true)
             {
@@ -766,7 +766,7 @@ namespace SimpleEOD.WinUI
         }
 
         /*-------SHOW THE ARCHIVE DIALOG-------*/
-        private void OpenArchived_Click(object e, EventArgs o)
+        private void OpenArchived_Click(object sender, EventArgs e)
         {
             this.SaveCurrentFile();
 
@@ -780,7 +780,7 @@ namespace SimpleEOD.WinUI
 
         #region CVS Template Saving
         /*-------SHOW THE TEMPLATE DIALOG-------*/
-        private void SaveTemplate_Click(object e, EventArgs o)
+        private void SaveTemplate_Click(object sender, EventArgs e)
         {
             try
             {
@@ -824,7 +824,7 @@ namespace SimpleEOD.WinUI
         {
             bool result = false;
 
-            if (msg.Msg == 0x100 || msg.Msg == 0x104) // WM_KEYDOWN || WM_SYSKEYDOWN
+            if (msg.Msg == (int)NativeMethods.WindowMessage.WM_KEYDOWN || msg.Msg == (int)NativeMethods.WindowMessage.WM_SYSKEYDOWN)
             {
                 switch (keyData)
                 {
