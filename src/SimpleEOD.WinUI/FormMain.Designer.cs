@@ -447,7 +447,7 @@ namespace SimpleEOD.WinUI
             this.settingsButton.AutoSize = false;
             this.settingsButton.AutoToolTip = false;
             this.settingsButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.settingsButton.Image = ((System.Drawing.Image)(resources.GetObject("HIXHIF5vr3.Image")));
+            this.settingsButton.Image = ((System.Drawing.Image)(resources.GetObject("settingsButton.Image")));
             this.settingsButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.settingsButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.settingsButton.Margin = new System.Windows.Forms.Padding(0, 0, 5, 0);
@@ -462,7 +462,7 @@ namespace SimpleEOD.WinUI
             this.resetFtpButton.AutoSize = false;
             this.resetFtpButton.AutoToolTip = false;
             this.resetFtpButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.resetFtpButton.Image = ((System.Drawing.Image)(resources.GetObject("jxeH2AyqQw.Image")));
+            this.resetFtpButton.Image = ((System.Drawing.Image)(resources.GetObject("resetFtpButton.Image")));
             this.resetFtpButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.resetFtpButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.resetFtpButton.Margin = new System.Windows.Forms.Padding(0, 0, 2, 0);
@@ -478,7 +478,7 @@ namespace SimpleEOD.WinUI
             this.newFileButton.AutoSize = false;
             this.newFileButton.AutoToolTip = false;
             this.newFileButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.newFileButton.Image = ((System.Drawing.Image)(resources.GetObject("M10HKOj21J.Image")));
+            this.newFileButton.Image = ((System.Drawing.Image)(resources.GetObject("newFileButton.Image")));
             this.newFileButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.newFileButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.newFileButton.Margin = new System.Windows.Forms.Padding(0, 0, 6, 0);
@@ -493,7 +493,7 @@ namespace SimpleEOD.WinUI
             this.openArchivedButton.AutoSize = false;
             this.openArchivedButton.AutoToolTip = false;
             this.openArchivedButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.openArchivedButton.Image = ((System.Drawing.Image)(resources.GetObject("y2jHYsev7x.Image")));
+            this.openArchivedButton.Image = ((System.Drawing.Image)(resources.GetObject("openArchivedButton.Image")));
             this.openArchivedButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.openArchivedButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.openArchivedButton.Margin = new System.Windows.Forms.Padding(0, 0, 5, 0);
@@ -508,7 +508,7 @@ namespace SimpleEOD.WinUI
             this.saveFileButton.AutoSize = false;
             this.saveFileButton.AutoToolTip = false;
             this.saveFileButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.saveFileButton.Image = ((System.Drawing.Image)(resources.GetObject("PCoHUyC85j.Image")));
+            this.saveFileButton.Image = ((System.Drawing.Image)(resources.GetObject("saveFileButton.Image")));
             this.saveFileButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.saveFileButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.saveFileButton.Margin = new System.Windows.Forms.Padding(0);
@@ -523,7 +523,7 @@ namespace SimpleEOD.WinUI
             this.uploadAllButton.AutoSize = false;
             this.uploadAllButton.AutoToolTip = false;
             this.uploadAllButton.DisplayStyle = System.Windows.Forms.ToolStripItemDisplayStyle.Image;
-            this.uploadAllButton.Image = ((System.Drawing.Image)(resources.GetObject("xuVHuHPxxP.Image")));
+            this.uploadAllButton.Image = ((System.Drawing.Image)(resources.GetObject("uploadAllButton.Image")));
             this.uploadAllButton.ImageScaling = System.Windows.Forms.ToolStripItemImageScaling.None;
             this.uploadAllButton.ImageTransparentColor = System.Drawing.Color.Magenta;
             this.uploadAllButton.Margin = new System.Windows.Forms.Padding(0, 0, 5, 0);
