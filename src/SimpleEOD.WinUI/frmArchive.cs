@@ -14,7 +14,7 @@ namespace SimpleEOD.WinUI
         #region -- Private Variables --
 
         private UploaderLogic _Uploader;
-        private BackgroundWorker _checkfolderworker;
+        private BackgroundWorker _uploadworker;
         private string _resFile;
         private string _selectedyear;
         private string _selectedfile;
@@ -34,8 +34,8 @@ namespace SimpleEOD.WinUI
 
             this._resFile = "";
 
-            _checkfolderworker = new BackgroundWorker();
-            _checkfolderworker.DoWork += new DoWorkEventHandler(_CheckFolderWorker_DoWork);
+            _uploadworker = new BackgroundWorker();
+            _uploadworker.DoWork += new DoWorkEventHandler(_UploadWorker_DoWork);
 
             this._selectedyear = DateTime.Now.Year.ToString();
             this._selectedfile = "";
@@ -70,7 +70,7 @@ namespace SimpleEOD.WinUI
 
         private void Set_Focus()
         {
-            this._datagridview_folders.Focus();
+            this._datagridview_files.Focus();
         }
 
         #region -- Load and fill views --
@@ -91,21 +91,21 @@ namespace SimpleEOD.WinUI
 
         private void Load_Files()
         {
-            this._datagridview_folders.Rows.Clear();
+            this._datagridview_files.Rows.Clear();
 
             if (Directory.Exists(_Uploader.Settings_Path + "Archive\\" + this._selectedyear))
             {
                 var _folder = new DirectoryInfo(_Uploader.Settings_Path + "Archive\\" + this._selectedyear);
                 foreach (var archFile in _folder.GetFiles("*.csv"))
                 {
-                    this._datagridview_folders.Rows.Add(new object[] { archFile.Name });
+                    this._datagridview_files.Rows.Add(new object[] { archFile.Name });
                 }
             }
 
-            if (this._datagridview_folders.RowCount > 0)
+            if (this._datagridview_files.RowCount > 0)
             {
-                this._datagridview_folders.CurrentCell = this._datagridview_folders.Rows[0].Cells[0];
-                this._datagridview_folders.Rows[0].Selected = true;
+                this._datagridview_files.CurrentCell = this._datagridview_files.Rows[0].Cells[0];
+                this._datagridview_files.Rows[0].Selected = true;
             }
             Application.DoEvents();
             this.Select_Current_Entry();
@@ -122,8 +122,8 @@ namespace SimpleEOD.WinUI
                 _item.Checked = (_item.Text == this._selectedyear);
             }
 
-            this._datagridview_folders.Rows.Clear();
-            this._dgw_changes.DataSource = null;
+            this._datagridview_files.Rows.Clear();
+            this._dgw_values.DataSource = null;
 
             this.Load_Files();
         }
@@ -135,57 +135,57 @@ namespace SimpleEOD.WinUI
 
         private void Select_Current_Entry()
         {
-            if (this._datagridview_folders.CurrentCell != null)
+            if (this._datagridview_files.CurrentCell != null)
             {
-                this._selectedrow = this._datagridview_folders.CurrentCell.RowIndex;
-                this._selectedfile = this._datagridview_folders[0, this._selectedrow].Value.ToString();
-                this._Uploader.Load_Archive(this._datagridview_folders[0, this._datagridview_folders.CurrentCell.RowIndex].Value.ToString());
+                this._selectedrow = this._datagridview_files.CurrentCell.RowIndex;
+                this._selectedfile = this._datagridview_files[0, this._selectedrow].Value.ToString();
+                this._Uploader.Load_Archive(this._datagridview_files[0, this._datagridview_files.CurrentCell.RowIndex].Value.ToString());
                 if (this._Uploader.Any_Result == false)
                 {
-                    this.Display_Previous_Conversions();
+                    this.Display_Archived_Values();
                     this.Display_Result();
                 }
             }
             else
             {
-                this._dgw_changes.DataSource = null;
+                this._dgw_values.DataSource = null;
             }
 
-            this._datagridview_folders.Focus();
+            this._datagridview_files.Focus();
             Application.DoEvents();
         }
 
-        private void Display_Previous_Conversions()
+        private void Display_Archived_Values()
         {
-            this._dgw_changes.DataSource = this._Uploader.Archive;
-            this._dgw_changes.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
-            this._dgw_changes.Columns[0].DefaultCellStyle.BackColor = SystemColors.Control;
-            this._dgw_changes.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
-            this._dgw_changes.Columns[0].MinimumWidth = 135;
+            this._dgw_values.DataSource = this._Uploader.Archive;
+            this._dgw_values.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.AllCells;
+            this._dgw_values.Columns[0].DefaultCellStyle.BackColor = SystemColors.Control;
+            this._dgw_values.Columns[1].AutoSizeMode = DataGridViewAutoSizeColumnMode.Fill;
+            this._dgw_values.Columns[0].MinimumWidth = 135;
             var _alt = false;
-            for (var x = 0; x <= this._dgw_changes.RowCount - 1; x++)
+            for (var x = 0; x <= this._dgw_values.RowCount - 1; x++)
             {
                 if (!_alt)
                 {
-                    this._dgw_changes[0, x].Style.BackColor = this._typecolors[this._dgw_changes[1, x].Value.ToString()];
-                    this._dgw_changes[1, x].Style.BackColor = this._typecolors[this._dgw_changes[1, x].Value.ToString()];
+                    this._dgw_values[0, x].Style.BackColor = this._typecolors[this._dgw_values[1, x].Value.ToString()];
+                    this._dgw_values[1, x].Style.BackColor = this._typecolors[this._dgw_values[1, x].Value.ToString()];
                     _alt = true;
                 }
                 else
                 {
-                    this._dgw_changes[0, x].Style.BackColor = SystemColors.Control;
-                    this._dgw_changes[1, x].Style.BackColor = SystemColors.Control;
+                    this._dgw_values[0, x].Style.BackColor = SystemColors.Control;
+                    this._dgw_values[1, x].Style.BackColor = SystemColors.Control;
                     _alt = false;
                 }
             }
         }
 
-        void _dgw_changes_SelectionChanged(object sender, EventArgs e)
+        void _dgw_values_SelectionChanged(object sender, EventArgs e)
         {
             try
             {
-                this._dgw_changes[this._dgw_changes.CurrentCell.ColumnIndex, this._dgw_changes.CurrentCell.RowIndex].Selected = false;
-                this._dgw_changes.CurrentCell = null;
+                this._dgw_values[this._dgw_values.CurrentCell.ColumnIndex, this._dgw_values.CurrentCell.RowIndex].Selected = false;
+                this._dgw_values.CurrentCell = null;
             }
             catch { }
         }
@@ -205,11 +205,11 @@ namespace SimpleEOD.WinUI
             {
                 try
                 {
-                    if (this._datagridview_folders.CurrentCell != null)
+                    if (this._datagridview_files.CurrentCell != null)
                     {
-                        var _selected = this._datagridview_folders[0, this._datagridview_folders.CurrentCell.RowIndex].Value.ToString();
-                        DateTime _timemachine = DateTime.ParseExact(_selected.Replace(".csv", "").Replace(_Uploader.Settings_Path + "Archive\\", ""), "yyyyMMdd", null);
-                        if (_timemachine > DateTime.Now.AddDays(-14))
+                        var _selected = this._datagridview_files[0, this._datagridview_files.CurrentCell.RowIndex].Value.ToString();
+                        DateTime _filedate = DateTime.ParseExact(_selected.Replace(".csv", "").Replace(_Uploader.Settings_Path + "Archive\\", ""), "yyyyMMdd", null);
+                        if (_filedate > DateTime.Now.AddDays(-14))
                         {
                             if (MessageBox.Show(Resources.text_archive_resurrect_confirm, Language.Current.setting_resurrect, MessageBoxButtons.YesNo) == DialogResult.Yes)
                             {
@@ -246,21 +246,21 @@ namespace SimpleEOD.WinUI
 
         private void _Upload_Click(object sender, EventArgs e)
         {
-            if (this._datagridview_folders.CurrentCell != null)
+            if (this._datagridview_files.CurrentCell != null)
             {
                 if (MessageBox.Show(Resources.text_archive_upload_confirm, Resources.text_archive_upload, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
                     this.Start_Marquee();
-                    if (this._checkfolderworker.IsBusy == true)
+                    if (this._uploadworker.IsBusy == true)
                     {
-                        while (this._checkfolderworker.IsBusy == true)
+                        while (this._uploadworker.IsBusy == true)
                         {
                             Application.DoEvents();
                         }
                     }
-                    this._checkfolderworker.RunWorkerAsync(this._datagridview_folders[0, this._datagridview_folders.CurrentCell.RowIndex].Value.ToString());
+                    this._uploadworker.RunWorkerAsync(this._datagridview_files[0, this._datagridview_files.CurrentCell.RowIndex].Value.ToString());
 
-                    while (this._checkfolderworker.IsBusy == true)
+                    while (this._uploadworker.IsBusy == true)
                     {
                         Application.DoEvents();
                     }
@@ -270,14 +270,14 @@ namespace SimpleEOD.WinUI
             }
         }
 
-        private void _CheckFolderWorker_DoWork(object sender, DoWorkEventArgs e)
+        private void _UploadWorker_DoWork(object sender, DoWorkEventArgs e)
         {
             this._Uploader.Upload_File((string)e.Argument, true);
         }
 
         private bool Has_Entries()
         {
-            return (this._datagridview_folders.Rows.Count > 0);
+            return (this._datagridview_files.Rows.Count > 0);
         }
 
         #endregion
@@ -316,7 +316,7 @@ namespace SimpleEOD.WinUI
 
         private void dgwEntries_Click(object sender, DataGridViewCellEventArgs e)
         {
-            if (this._datagridview_folders.CurrentCell != null && this._datagridview_folders[0, this._datagridview_folders.CurrentCell.RowIndex].Value.ToString() != this._selectedfile)
+            if (this._datagridview_files.CurrentCell != null && this._datagridview_files[0, this._datagridview_files.CurrentCell.RowIndex].Value.ToString() != this._selectedfile)
             {
                 this.Reload_Selected_Entry();
             }
@@ -326,18 +326,18 @@ namespace SimpleEOD.WinUI
         protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
         {
             var _process_Keys = false;
-            if (msg.Msg == 0x100 || msg.Msg == 0x104)
+            if (msg.Msg == (int)NativeMethods.WindowMessage.WM_KEYDOWN || msg.Msg == (int)NativeMethods.WindowMessage.WM_SYSKEYDOWN)
             {
                 switch (keyData)
                 {
                     case Keys.Up:
-                        if (this._datagridview_folders.CurrentCell != null)
+                        if (this._datagridview_files.CurrentCell != null)
                         {
-                            var _current = this._datagridview_folders.CurrentCell.RowIndex;
+                            var _current = this._datagridview_files.CurrentCell.RowIndex;
                             if (_current != 0)
                             {
-                                this._datagridview_folders.CurrentCell = this._datagridview_folders.Rows[_current - 1].Cells[0];
-                                this._datagridview_folders.Rows[_current - 1].Selected = true;
+                                this._datagridview_files.CurrentCell = this._datagridview_files.Rows[_current - 1].Cells[0];
+                                this._datagridview_files.Rows[_current - 1].Selected = true;
                                 Application.DoEvents();
                                 this.Reload_Selected_Entry();
                             }
@@ -345,13 +345,13 @@ namespace SimpleEOD.WinUI
                         _process_Keys = true;
                         break;
                     case Keys.Down:
-                        if (this._datagridview_folders.CurrentCell != null)
+                        if (this._datagridview_files.CurrentCell != null)
                         {
-                            var _current = this._datagridview_folders.CurrentCell.RowIndex;
-                            if (_current != this._datagridview_folders.RowCount - 1)
+                            var _current = this._datagridview_files.CurrentCell.RowIndex;
+                            if (_current != this._datagridview_files.RowCount - 1)
                             {
-                                this._datagridview_folders.CurrentCell = this._datagridview_folders.Rows[_current + 1].Cells[0];
-                                this._datagridview_folders.Rows[_current + 1].Selected = true;
+                                this._datagridview_files.CurrentCell = this._datagridview_files.Rows[_current + 1].Cells[0];
+                                this._datagridview_files.Rows[_current + 1].Selected = true;
                                 Application.DoEvents();
                                 this.Reload_Selected_Entry();
                             }
@@ -391,8 +391,8 @@ namespace SimpleEOD.WinUI
         private ToolStripProgressBar _progress_bar;
         private ToolStripMenuItem _menu_tools_resurrect;
         private ToolStripMenuItem _menu_tools_upload;
-        private DataGridView _dgw_changes;
-        private DataGridView _datagridview_folders;
+        private DataGridView _dgw_values;
+        private DataGridView _datagridview_files;
         private SplitContainer _splitcontainer;
         private DataGridViewTextBoxColumn _dgwcolumn;
         private ToolStrip toolStrip1;
@@ -414,16 +414,16 @@ namespace SimpleEOD.WinUI
             this._menu_tools_resurrect = new System.Windows.Forms.ToolStripMenuItem();
             this._menu_tools_upload = new System.Windows.Forms.ToolStripMenuItem();
             this._menu_year = new System.Windows.Forms.ToolStripMenuItem();
-            this._dgw_changes = new System.Windows.Forms.DataGridView();
-            this._datagridview_folders = new System.Windows.Forms.DataGridView();
+            this._dgw_values = new System.Windows.Forms.DataGridView();
+            this._datagridview_files = new System.Windows.Forms.DataGridView();
             this._dgwcolumn = new System.Windows.Forms.DataGridViewTextBoxColumn();
             this._splitcontainer = new System.Windows.Forms.SplitContainer();
             this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.toolButton_Resurrect = new System.Windows.Forms.ToolStripButton();
             this._status_strip.SuspendLayout();
             this._menu_main.SuspendLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._dgw_changes)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this._datagridview_folders)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this._dgw_values)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this._datagridview_files)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this._splitcontainer)).BeginInit();
             this._splitcontainer.Panel1.SuspendLayout();
             this._splitcontainer.Panel2.SuspendLayout();
@@ -505,14 +505,14 @@ namespace SimpleEOD.WinUI
             this._menu_year.Size = new System.Drawing.Size(44, 20);
             this._menu_year.Text = "&Year";
             //
-            // _dgw_changes
+            // _dgw_values
             //
-            this._dgw_changes.AllowUserToAddRows = false;
-            this._dgw_changes.AllowUserToDeleteRows = false;
-            this._dgw_changes.AllowUserToResizeColumns = false;
-            this._dgw_changes.AllowUserToResizeRows = false;
-            this._dgw_changes.BackgroundColor = System.Drawing.SystemColors.ControlLight;
-            this._dgw_changes.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this._dgw_values.AllowUserToAddRows = false;
+            this._dgw_values.AllowUserToDeleteRows = false;
+            this._dgw_values.AllowUserToResizeColumns = false;
+            this._dgw_values.AllowUserToResizeRows = false;
+            this._dgw_values.BackgroundColor = System.Drawing.SystemColors.ControlLight;
+            this._dgw_values.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dataGridViewCellStyle3.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle3.BackColor = System.Drawing.SystemColors.Control;
             dataGridViewCellStyle3.Font = new System.Drawing.Font("Segoe UI", 9.5F);
@@ -521,32 +521,32 @@ namespace SimpleEOD.WinUI
             dataGridViewCellStyle3.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle3.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle3.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this._dgw_changes.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle3;
-            this._dgw_changes.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._dgw_changes.Dock = System.Windows.Forms.DockStyle.Fill;
-            this._dgw_changes.EnableHeadersVisualStyles = false;
-            this._dgw_changes.Location = new System.Drawing.Point(0, 0);
-            this._dgw_changes.MultiSelect = false;
-            this._dgw_changes.Name = "_dgw_changes";
-            this._dgw_changes.ReadOnly = true;
-            this._dgw_changes.RowHeadersVisible = false;
+            this._dgw_values.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle3;
+            this._dgw_values.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this._dgw_values.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._dgw_values.EnableHeadersVisualStyles = false;
+            this._dgw_values.Location = new System.Drawing.Point(0, 0);
+            this._dgw_values.MultiSelect = false;
+            this._dgw_values.Name = "_dgw_values";
+            this._dgw_values.ReadOnly = true;
+            this._dgw_values.RowHeadersVisible = false;
             dataGridViewCellStyle4.Font = new System.Drawing.Font("Segoe UI", 9.5F);
             dataGridViewCellStyle4.Padding = new System.Windows.Forms.Padding(5, 0, 5, 0);
-            this._dgw_changes.RowsDefaultCellStyle = dataGridViewCellStyle4;
-            this._dgw_changes.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._dgw_changes.Size = new System.Drawing.Size(435, 400);
-            this._dgw_changes.TabIndex = 21;
-            this._dgw_changes.TabStop = false;
-            this._dgw_changes.SelectionChanged += new System.EventHandler(this._dgw_changes_SelectionChanged);
+            this._dgw_values.RowsDefaultCellStyle = dataGridViewCellStyle4;
+            this._dgw_values.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this._dgw_values.Size = new System.Drawing.Size(435, 400);
+            this._dgw_values.TabIndex = 21;
+            this._dgw_values.TabStop = false;
+            this._dgw_values.SelectionChanged += new System.EventHandler(this._dgw_values_SelectionChanged);
             //
-            // _datagridview_folders
+            // _datagridview_files
             //
-            this._datagridview_folders.AllowUserToAddRows = false;
-            this._datagridview_folders.AllowUserToDeleteRows = false;
-            this._datagridview_folders.AllowUserToResizeColumns = false;
-            this._datagridview_folders.AllowUserToResizeRows = false;
-            this._datagridview_folders.BackgroundColor = System.Drawing.SystemColors.ControlLight;
-            this._datagridview_folders.BorderStyle = System.Windows.Forms.BorderStyle.None;
+            this._datagridview_files.AllowUserToAddRows = false;
+            this._datagridview_files.AllowUserToDeleteRows = false;
+            this._datagridview_files.AllowUserToResizeColumns = false;
+            this._datagridview_files.AllowUserToResizeRows = false;
+            this._datagridview_files.BackgroundColor = System.Drawing.SystemColors.ControlLight;
+            this._datagridview_files.BorderStyle = System.Windows.Forms.BorderStyle.None;
             dataGridViewCellStyle5.Alignment = System.Windows.Forms.DataGridViewContentAlignment.MiddleLeft;
             dataGridViewCellStyle5.BackColor = System.Drawing.SystemColors.Control;
             dataGridViewCellStyle5.Font = new System.Drawing.Font("Segoe UI", 9.5F);
@@ -555,25 +555,25 @@ namespace SimpleEOD.WinUI
             dataGridViewCellStyle5.SelectionBackColor = System.Drawing.SystemColors.Highlight;
             dataGridViewCellStyle5.SelectionForeColor = System.Drawing.SystemColors.HighlightText;
             dataGridViewCellStyle5.WrapMode = System.Windows.Forms.DataGridViewTriState.True;
-            this._datagridview_folders.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle5;
-            this._datagridview_folders.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
-            this._datagridview_folders.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
+            this._datagridview_files.ColumnHeadersDefaultCellStyle = dataGridViewCellStyle5;
+            this._datagridview_files.ColumnHeadersHeightSizeMode = System.Windows.Forms.DataGridViewColumnHeadersHeightSizeMode.AutoSize;
+            this._datagridview_files.Columns.AddRange(new System.Windows.Forms.DataGridViewColumn[] {
             _dgwcolumn});
-            this._datagridview_folders.Dock = System.Windows.Forms.DockStyle.Fill;
-            this._datagridview_folders.EnableHeadersVisualStyles = false;
-            this._datagridview_folders.Location = new System.Drawing.Point(0, 0);
-            this._datagridview_folders.MultiSelect = false;
-            this._datagridview_folders.Name = "_datagridview_folders";
-            this._datagridview_folders.ReadOnly = true;
-            this._datagridview_folders.RowHeadersVisible = false;
+            this._datagridview_files.Dock = System.Windows.Forms.DockStyle.Fill;
+            this._datagridview_files.EnableHeadersVisualStyles = false;
+            this._datagridview_files.Location = new System.Drawing.Point(0, 0);
+            this._datagridview_files.MultiSelect = false;
+            this._datagridview_files.Name = "_datagridview_files";
+            this._datagridview_files.ReadOnly = true;
+            this._datagridview_files.RowHeadersVisible = false;
             dataGridViewCellStyle6.Font = new System.Drawing.Font("Segoe UI", 9.5F);
             dataGridViewCellStyle6.Padding = new System.Windows.Forms.Padding(5, 0, 5, 0);
-            this._datagridview_folders.RowsDefaultCellStyle = dataGridViewCellStyle6;
-            this._datagridview_folders.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
-            this._datagridview_folders.Size = new System.Drawing.Size(203, 400);
-            this._datagridview_folders.TabIndex = 12;
-            this._datagridview_folders.TabStop = false;
-            this._datagridview_folders.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgwEntries_Click);
+            this._datagridview_files.RowsDefaultCellStyle = dataGridViewCellStyle6;
+            this._datagridview_files.SelectionMode = System.Windows.Forms.DataGridViewSelectionMode.FullRowSelect;
+            this._datagridview_files.Size = new System.Drawing.Size(203, 400);
+            this._datagridview_files.TabIndex = 12;
+            this._datagridview_files.TabStop = false;
+            this._datagridview_files.CellClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dgwEntries_Click);
             //
             // Column
             //
@@ -590,11 +590,11 @@ namespace SimpleEOD.WinUI
             //
             // _splitcontainer.Panel1
             //
-            this._splitcontainer.Panel1.Controls.Add(this._datagridview_folders);
+            this._splitcontainer.Panel1.Controls.Add(this._datagridview_files);
             //
             // _splitcontainer.Panel2
             //
-            this._splitcontainer.Panel2.Controls.Add(this._dgw_changes);
+            this._splitcontainer.Panel2.Controls.Add(this._dgw_values);
             this._splitcontainer.Size = new System.Drawing.Size(645, 400);
             this._splitcontainer.SplitterDistance = 203;
             this._splitcontainer.SplitterWidth = 7;
@@ -649,8 +649,8 @@ namespace SimpleEOD.WinUI
             this._status_strip.PerformLayout();
             this._menu_main.ResumeLayout(false);
             this._menu_main.PerformLayout();
-            ((System.ComponentModel.ISupportInitialize)(this._dgw_changes)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this._datagridview_folders)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this._dgw_values)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this._datagridview_files)).EndInit();
             this._splitcontainer.Panel1.ResumeLayout(false);
             this._splitcontainer.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(this._splitcontainer)).EndInit();

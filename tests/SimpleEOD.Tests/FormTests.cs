@@ -223,14 +223,14 @@ namespace SimpleEOD.Tests
                 List<string> texts = Ui.Answer(DialogResult.Yes, DialogResult.OK, DialogResult.Yes);
                 Ui.When("FormArchive", f =>
                 {
-                    DataGridView files = Field<DataGridView>(f, "_datagridview_folders");
+                    DataGridView files = Field<DataGridView>(f, "_datagridview_files");
                     ToolStripMenuItem years = Field<ToolStripMenuItem>(f, "_menu_year");
                     Assert.Equal(5, years.DropDownItems.Count);
                     years.DropDownItems[1].PerformClick();
                     Assert.Equal(new[] { lastYear }, Rows(files));
                     years.DropDownItems[0].PerformClick();
                     Assert.Equal(new[] { name }, Rows(files));
-                    Assert.Equal("1234.50", Field<DataGridView>(f, "_dgw_changes")[0, 1].Value);
+                    Assert.Equal("1234.50", Field<DataGridView>(f, "_dgw_values")[0, 1].Value);
                     Field<ToolStripMenuItem>(f, "_menu_tools_upload").PerformClick();
                     Field<ToolStripButton>(f, "toolButton_Resurrect").PerformClick();
                 });
