@@ -9,7 +9,7 @@ namespace SimpleEOD.WinService
         private UploaderLogic ulLogic;
         public static Controller Instance;
         private Timer uploadtimer;
-        private int checkcount;
+        private int checkminutes;
         static Controller()
         {
             Instance = new Controller();
@@ -22,8 +22,8 @@ namespace SimpleEOD.WinService
         {
             TWLogger.Logger = LogManager.GetCurrentClassLogger();
             TWLogger.Logger.Info("Loading control objects...");
-            checkcount = 10;
-            uploadtimer = new Timer(CheckStatus, null, 1000, checkcount * 60000);
+            checkminutes = 10;
+            uploadtimer = new Timer(CheckStatus, null, 1000, checkminutes * 60000);
         }
         public void Stop()
         {
