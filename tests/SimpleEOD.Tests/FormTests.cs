@@ -246,7 +246,7 @@ namespace SimpleEOD.Tests
 
         private static void Press(Form form, Keys keys)
         {
-            Message key = Message.Create(form.Handle, (int)0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero);
+            Message key = Message.Create(form.Handle, 0x100, (IntPtr)(keys & Keys.KeyCode), IntPtr.Zero);
             form.GetType().GetMethod("ProcessCmdKey", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, new object[] { key, keys });
         }
 
