@@ -743,6 +743,10 @@ namespace SimpleEOD.Logic
                 {
                     String name = (string) dr[1];
                     string value = Validate_Entry(name, (string) dr[0]);
+                    if (value == "")
+                    {
+                        value = Clean_Number((string) dr[0]);
+                    }
 
                     sb.Append(s + value);
                     s = ",";
@@ -921,7 +925,10 @@ namespace SimpleEOD.Logic
             foreach (KeyValuePair<string, QueueContents> kv in queue)
             {
                 Load_File(kv.Key);
-                Upload_File(kv.Key, false);
+                if (kv.Value.Status == "Loaded")
+                {
+                    Upload_File(kv.Key, false);
+                }
             }
         }
 
@@ -962,10 +969,13 @@ namespace SimpleEOD.Logic
             webRequest.Timeout = 60000;
             byte[] bytes = Encoding.ASCII.GetBytes(_test_string);
             webRequest.ContentLength = bytes.Length;
-            webRequest.GetRequestStream().Write(bytes, 0, bytes.Length);
-            WebResponse webResponse = webRequest.GetResponse();
+            using (Stream stream = webRequest.GetRequestStream())
+            {
+                stream.Write(bytes, 0, bytes.Length);
+            }
 
             string s = "";
+            using (WebResponse webResponse = webRequest.GetResponse())
             using (StreamReader sr = new StreamReader(webResponse.GetResponseStream()))
             {
                 s = sr.ReadToEnd();
@@ -997,10 +1007,13 @@ namespace SimpleEOD.Logic
                         webRequest.Timeout = 60000;
                         byte[] bytes = Encoding.ASCII.GetBytes(s);
                         webRequest.ContentLength = bytes.Length;
-                        webRequest.GetRequestStream().Write(bytes, 0, bytes.Length);
-                        WebResponse webResponse = webRequest.GetResponse();
+                        using (Stream stream = webRequest.GetRequestStream())
+                        {
+                            stream.Write(bytes, 0, bytes.Length);
+                        }
 
                         string sr = "";
+                        using (WebResponse webResponse = webRequest.GetResponse())
                         using (StreamReader sr2 = new StreamReader(webResponse.GetResponseStream()))
                         {
                             sr = sr2.ReadToEnd();
@@ -1165,6 +1178,7 @@ namespace SimpleEOD.Logic
             if(!Directory.Exists(user_email_path))
             {
                 TWLogger.Logger.Info("User email folder not found, trying to create");
+                Create_Directory(user_email_path);
             }
             
             if(!Directory.Exists(Settings_Path + "CSV_Files"))
@@ -1311,6 +1325,8 @@ namespace SimpleEOD.Logic
                     File.WriteAllText(Settings_Path + "user.email", "example@example.com");
                     TWLogger.Logger.Info("Saved user email to C:\\ProgramData\\SimpleEOD");
                 }
+
+                b = true;
             }
             catch(Exception ex)
             {

@@ -94,6 +94,12 @@ namespace SimpleEOD.Tests
 
             Assert.Equal(TestFolder.Csv(TestFolder.Header, "12,1234.50,5"), File.ReadAllText(folder.Queue + "/" + name));
             Assert.Equal("Loaded", logic.Queue[name].Status);
+
+            // a value that fails validation is kept, and its error stays with the file
+            logic.Queue[name].Table.Rows[2][0] = "12.5";
+            logic.Save_File(name);
+            Assert.Equal(TestFolder.Csv(TestFolder.Header, "12,1234.50,12.5"), File.ReadAllText(folder.Queue + "/" + name));
+            Assert.Equal("Number of New Customers unable to parse", logic.Queue[name].Status.Trim());
         }
 
         [Fact]

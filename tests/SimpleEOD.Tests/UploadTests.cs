@@ -98,6 +98,7 @@ namespace SimpleEOD.Tests
             folder.Point(serviceLogic);
             string first = folder.WriteQueued(1, TestFolder.Csv(TestFolder.Header, TestFolder.Values));
             string second = folder.WriteQueued(2, TestFolder.Csv(TestFolder.Header, "1,2,3"));
+            string uneven = folder.WriteQueued(3, TestFolder.Csv(TestFolder.Header, "1,2"));
 
             // before the upload hour nothing is sent
             logic.Save_Settings(server.Url, StubServer.StoreId, StubServer.Password, "", true, true, DateTime.Today.AddHours(24).AddMinutes(-1), false, "");
@@ -112,7 +113,8 @@ namespace SimpleEOD.Tests
 
             Assert.Equal(2, server.Uploads().Length);
             Assert.True(logic.Is_Archived(first) && logic.Is_Archived(second));
-            Assert.Empty(Directory.GetFiles(folder.Queue));
+            Assert.Equal(new[] { folder.Queue + "/" + uneven }, Directory.GetFiles(folder.Queue)); // a file not Loaded is not sent
+            Assert.True(serviceLogic.Save_Test_File());
         }
 
         [Fact]
