@@ -533,6 +533,10 @@ namespace SimpleEOD.WinUI
                 if (queueGrid[1, this.currentRow].Value.ToString() != "Loaded") { this.logic.Save_File(this.currentFile); }
                 this.UpdateSelectedStatus();
             }
+            catch (Exception ex) when (ex is IOException || ex is UnauthorizedAccessException)
+            {
+                MessageBox.Show(ex.Message, "Save Error", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
             catch
             {
             }

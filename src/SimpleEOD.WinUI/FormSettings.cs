@@ -101,6 +101,7 @@ namespace SimpleEOD.WinUI
         private void _buttonTest_Click(object o, EventArgs e)
         {
             // test the store ID and password against the server
+            string server_url = this._logic.Server_URL;
             this._logic.Server_URL = this.Server_URL;
             try
             {
@@ -111,6 +112,7 @@ namespace SimpleEOD.WinUI
             {
                 this._labelTest.Text = ex.Message;
             }
+            this._logic.Server_URL = server_url;
         }
 
         #endregion

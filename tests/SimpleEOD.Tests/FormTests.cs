@@ -132,6 +132,7 @@ namespace SimpleEOD.Tests
                 Assert.NotEqual("", answer.Text);
                 Assert.DoesNotContain("success", answer.Text);
                 settings.Close();
+                Assert.Null(logic.Server_URL); // the URL tried is not kept without OK
             });
         }
 
@@ -292,6 +293,13 @@ namespace SimpleEOD.Tests
 
                 Edit(details, 1, "1000000");
                 Assert.Equal("Sale Rain invalid value", Private.Get<UploaderLogic>(main, "logic").Queue[name].Status.Trim());
+
+                // a save that fails says so
+                Directory.Delete(folder.Queue, true);
+                List<string> errors = Ui.Answer(DialogResult.OK);
+                Field<ToolStripMenuItem>(main, "saveFileMenuItem").PerformClick();
+                Assert.Single(errors);
+                Directory.CreateDirectory(folder.Queue);
 
                 Ui.Answer(DialogResult.No);
                 main.Close();
