@@ -24,6 +24,7 @@ namespace SimpleEOD.WinService
             {
                 TWLogger.Logger.Error(ex, ServiceName + ": error starting...");
                 LogManager.Shutdown();
+                throw;
             }
         }
         protected override void OnStop()
